@@ -327,15 +327,24 @@ public class MenuController : MonoBehaviour {
 
 	public void showOptionsMenu(){
 		print("Options Selected");
+		optionsMenu.SetActive(true);
+		mainMenu.SetActive(false);
+		levelSelection.SetActive(false);
 	}
 
 	public void showLevelSelection(){
 		print("Levels Selected");
 		levelSwipe.SetActive(true);
+		levelSelection.SetActive(true);
+		mainMenu.SetActive(false);
+		optionsMenu.SetActive(false);
 	}
 
 	public void showMainMenu(){
 		print("MainMenu Selected");
+		mainMenu.SetActive(true);
+		optionsMenu.SetActive(false);
+		levelSelection.SetActive(false);
 	}
 
 	public void setGraphicsFast(GameObject toggle){
