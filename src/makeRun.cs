@@ -789,10 +789,12 @@ public class makeRun : MonoBehaviour
                 break;
             case ShowResult.Skipped:
                 Time.timeScale = 1f;
+                adBoxDisplay = false;
                 Debug.Log("The ad was skipped before reaching the end.");
                 break;
             case ShowResult.Failed:
                 Time.timeScale = 1f;
+                adBoxDisplay = false;
                 Debug.LogError("The ad failed to be shown.");
                 break;
         }
