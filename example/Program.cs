@@ -101,6 +101,7 @@ static void Show(GameObject target)
 static string Text(object value) => value switch
 {
 	null => "null",
+	Mesh m => $"normals {string.Join(" ", m.normals)}, triangles {string.Join(" ", Enumerable.Range(0, m.subMeshCount).SelectMany(m.GetTriangles))}",
 	UnityEngine.Object o => o ? o.name : "null",
 	float f => f.ToString("0.##", CultureInfo.InvariantCulture),
 	_ => value.ToString()
