@@ -31,6 +31,7 @@ while ((line = Console.ReadLine()) != null)
 	{
 		Console.WriteLine("error: " + (e.InnerException ?? e).Message);
 	}
+	// a scene that the command loaded starts in one more frame
 	if (!sceneObject) Engine.Frames();
 	Report();
 }
@@ -68,7 +69,7 @@ static void Run(List<string> words)
 			break;
 		case "show":
 			Show(Named(Word(1)));
-			return;
+			break;
 		default:
 			string[] keys = words[0].Split('+').Select(k => k == "esc" ? "escape" : k).ToArray();
 			Engine.Frames(words.Count > 1 ? int.Parse(words[1]) : 1, keys);

@@ -45,7 +45,7 @@ public static class Scenes
 
 	static void MainMenu()
 	{
-		Make("Main Camera", typeof(AudioSource), typeof(Camera));
+		Make("Main Camera", typeof(AudioSource));
 		Make("ProductPurchaseManager", typeof(ProductPurchaseManager));
 		var menu = Make("MenuController", typeof(MenuController)).GetComponent<MenuController>();
 		Fill(menu, "mainMenu");
@@ -118,7 +118,7 @@ public static class Scenes
 		Make("MessageBoxHero", typeof(TextMesh));
 		Make("MessageBoxRobot", typeof(TextMesh));
 
-		var camera = Make("Main Camera", typeof(AudioSource), typeof(Camera), typeof(camCollision));
+		var camera = Make("Main Camera", typeof(AudioSource), typeof(camCollision));
 		camera.GetComponent<AudioSource>().Play();
 		Fill(run, "camera", camera);
 		camera.transform.position = new Vector3(-6, 3, -10);

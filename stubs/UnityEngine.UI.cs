@@ -69,8 +69,7 @@ namespace UnityEngine.EventSystems
 {
 	public class EventSystem : Behaviour
 	{
-		public GameObject currentSelectedGameObject { get; private set; }
-		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
+		public void SetSelectedGameObject(GameObject selected) { }
 	}
 }
 
@@ -79,7 +78,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 	}
 
 	/// <summary>
@@ -106,9 +104,10 @@ namespace UnityEngine.SceneManagement
 		{
 			if (pending == null) return;
 			int index = pending is int i ? i : buildScenes.FindIndex(s => s.name == (string)pending);
-			active = new Scene { name = index >= 0 && index < buildScenes.Count ? buildScenes[index].name : pending.ToString(), buildIndex = index };
+			bool known = index >= 0 && index < buildScenes.Count;
+			active = new Scene { name = known ? buildScenes[index].name : pending.ToString() };
 			pending = null;
-			if (index < 0 || index >= buildScenes.Count) return;
+			if (!known) return;
 			Engine.Clear();
 			buildScenes[index].build();
 		}
