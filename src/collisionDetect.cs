@@ -317,9 +317,8 @@ public class collisionDetect : MonoBehaviour {
 			hero.GetComponent<makeRun>().touchedWall = false;
 		}//if
 
-		// Clears heroTouchingLava only for these names; a meteor contact sets it but never clears
-		// it here.
-		if (col.gameObject.name == "Lava_diffuse" || col.gameObject.name == "Fire" || col.gameObject.name == "Fire(Clone)" || col.gameObject.name == "Cannon" )
+		// Clears heroTouchingLava when the hero leaves lava, a meteor, fire or a cannon.
+		if (col.gameObject.name == "Lava_diffuse" || col.gameObject.name == "Meteor(Clone)" || col.gameObject.name == "Fire" || col.gameObject.name == "Fire(Clone)" || col.gameObject.name == "Cannon" )
 		{
 			hero.GetComponent<makeRun>().heroTouchingLava = false;
 			

@@ -459,10 +459,9 @@ public class makeRun : MonoBehaviour
                 else
                 {
 
-                    // The counter increases even when the hero is at full health, because the
-                    // health check comes second. Below 100, the hero heals 1 point about every 62
-                    // frames.
-                    if (countHealHealth++ > 60 && heroHealth < 100)
+                    // The counter runs only below 100, so a hit never meets a heal that is already
+                    // due. Below 100, the hero heals 1 point about every 62 frames.
+                    if (heroHealth < 100 && countHealHealth++ > 60)
                     {
                         countHealHealth = 0;
                         heroHealth++;

@@ -124,15 +124,17 @@ public class StageTests
 		Assert.Equal("punch2", State("geru3dIdle"));
 	}
 
-	[Fact]
-	public void LavaHurtsEvery27FramesAndHealthComesBackSlowly()
+	[Theory]
+	[InlineData("Lava_diffuse")]
+	[InlineData("Meteor(Clone)")]
+	public void LavaHurtsEvery27FramesAndHealthComesBackSlowly(string hazard)
 	{
 		Start(1);
-		Touch("hero", "Lava_diffuse");
+		Touch("hero", hazard);
 		Assert.Equal(65, Hero.heroHealth);
 		Engine.Frames(27);
 		Assert.Equal(20, Hero.heroHealth);
-		Touch("hero", "Lava_diffuse", false);
+		Touch("hero", hazard, false);
 		Engine.Frames(62);
 		Assert.Equal(21, Hero.heroHealth);
 		Assert.Equal(0.21f, Get("healthBar").transform.localScale.x, 3);
@@ -239,8 +241,11 @@ public class StageTests
 	public void EachHazardTakesItsHealth(string hazard, int damage)
 	{
 		Start(1);
+		Engine.Frames(60);
 		Touch("hero", hazard);
 		Assert.Equal(100 - damage, Hero.heroHealth);
+		Engine.Frames();
+		Assert.Equal(damage >= 100, Hero.playerDead);
 	}
 
 	[Fact]
