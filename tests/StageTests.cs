@@ -146,7 +146,6 @@ public class StageTests
 	{
 		Start(1);
 		Engine.Frames(3610);
-		Touch("hero", "Shuriken01");
 		Touch("hero", "SawBlade");
 		Engine.Frames();
 		Assert.True(Drawn("Gain 50% health by viewing below Video?"));
