@@ -569,7 +569,7 @@ public class makeRun : MonoBehaviour
 
                 // Jump is checked apart from the chain below, so it can happen in the same frame
                 // as a move or attack key.
-                if (Input.GetKey("space") && !throwingPower && !gotHit)
+                if (Input.GetKeyDown("space") && !throwingPower && !gotHit)
                 {
                     onJumpButtonEvent();
                 }
@@ -768,6 +768,7 @@ public class makeRun : MonoBehaviour
                 // The health is set to 50, not raised by 50, so the result is always half of the
                 // full bar.
                 heroHealth = 50f;
+                Time.timeScale = 1f;
                 geru3dIdle.GetComponent<characterActions>().powerThrown = false;
                 jumping = false;
                 isLanding = false;
@@ -1062,7 +1063,7 @@ public class makeRun : MonoBehaviour
     {
         if (!gameOver && !playerDead)
         {
-            hero.transform.Rotate(new Vector3(hero.transform.rotation.x, (hero.transform.rotation.y) - 5, hero.transform.rotation.z));
+            hero.transform.Rotate(new Vector3(0, -5, 0));
 
             if (hero.transform.rotation.y >= 180)
             {
@@ -1081,7 +1082,7 @@ public class makeRun : MonoBehaviour
     {
         if (!gameOver && !playerDead)
         {
-            hero.transform.Rotate(new Vector3(hero.transform.rotation.x, (hero.transform.rotation.y) + 5, hero.transform.rotation.z));
+            hero.transform.Rotate(new Vector3(0, 5, 0));
 
             if (hero.transform.rotation.y >= 180)
             {

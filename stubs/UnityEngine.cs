@@ -178,11 +178,8 @@ namespace UnityEngine
 		internal static HashSet<string> held = new HashSet<string>(), before = new HashSet<string>();
 		public static bool GetKey(string name) => held.Contains(name);
 		public static bool GetKeyUp(string name) => !held.Contains(name) && before.Contains(name);
-		public static bool GetKeyDown(KeyCode key)
-		{
-			string name = key.ToString().ToLowerInvariant();
-			return held.Contains(name) && !before.Contains(name);
-		}
+		public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString().ToLowerInvariant());
+		public static bool GetKeyDown(string name) => held.Contains(name) && !before.Contains(name);
 		public static float GetAxisRaw(string axisName) => 0f;
 	}
 
