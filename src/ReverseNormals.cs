@@ -25,6 +25,7 @@ public class ReverseNormals : MonoBehaviour
 				mesh.SetTriangles (triangles, m);
 			}
 		}
-		GetComponent<MeshCollider> ().sharedMesh = filter.mesh;
+		if (GetComponent<MeshCollider> ())
+			GetComponent<MeshCollider> ().sharedMesh = filter.mesh;
 	}
 }

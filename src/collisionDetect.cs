@@ -68,9 +68,8 @@ public class collisionDetect : MonoBehaviour {
 			StartCoroutine(SpawnMeteor());
 		}//if
 
-		// && binds tighter than ||, so the playerDead check applies only to the meteor clone; lava
-		// hurts even when the hero is dead.
-		if (col.gameObject.name == "Lava_diffuse" || col.gameObject.name == "Meteor(Clone)" && !hero.GetComponent<makeRun>().playerDead)
+		// Lava and the meteor clone hurt only while the hero is alive.
+		if ((col.gameObject.name == "Lava_diffuse" || col.gameObject.name == "Meteor(Clone)") && !hero.GetComponent<makeRun>().playerDead)
 		{
 			hero.GetComponent<makeRun>().audio.clip = hero.GetComponent<makeRun>().gotHurt;
 			hero.GetComponent<makeRun>().audio.Play();
@@ -78,8 +77,7 @@ public class collisionDetect : MonoBehaviour {
 			hero.GetComponent<makeRun>().heroTouchingLava = true;
 		}//if
 
-		// A "Fire(Clone)" hit also matches the next block, so it costs 25 here and 25 there, 50 in
-		// all.
+		// The next block is an else-if, so a "Fire(Clone)" hit costs 25 once.
 		if (col.gameObject.name == "Fire(Clone)" && !hero.GetComponent<makeRun>().playerDead)
 		{
 			GameObject explosion;
@@ -93,8 +91,8 @@ public class collisionDetect : MonoBehaviour {
 			hero.GetComponent<makeRun>().heroTouchingLava = true;
 		}//if
 		
-		// Here the playerDead check applies only to "Cannon" because of operator precedence.
-		if (col.gameObject.name == "Fire" ||col.gameObject.name == "Fire(Clone)"|| col.gameObject.name == "Cannon" && !hero.GetComponent<makeRun>().playerDead)
+		// Fire, its clone and the cannon hurt only while the hero is alive.
+		else if ((col.gameObject.name == "Fire" ||col.gameObject.name == "Fire(Clone)"|| col.gameObject.name == "Cannon") && !hero.GetComponent<makeRun>().playerDead)
 		{
 			hero.GetComponent<makeRun>().audio.clip = hero.GetComponent<makeRun>().gotHurt;
 			hero.GetComponent<makeRun>().audio.Play();

@@ -58,8 +58,9 @@ public class StageTests
 	public void JumpDoubleJumpAndLanding()
 	{
 		Start(1);
-		Keys("space");
+		Keys("space", 2);
 		Assert.True(Hero.jumping);
+		Assert.False(Hero.doubleJump);
 		Assert.Equal("jumpup", State("geru3dIdle"));
 		Assert.Equal(new Vector3(5, 7, 0), Hero.GetComponent<Rigidbody>().velocity);
 		Assert.True(Get("jetBoot1").activeSelf && Get<ParticleSystem>("jetBoot1").enableEmission);
@@ -173,7 +174,8 @@ public class StageTests
 		AssertRestartsAfter120Frames();
 
 		DieAfterAMinute();
-		Click("View Video");
+		Engine.Frames(1, null, "View Video");
+		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Hero.playerDead);
 		Assert.Equal(50, Hero.heroHealth);
 		Assert.Equal("idle", State("geru3dIdle"));
@@ -229,7 +231,7 @@ public class StageTests
 	[Theory]
 	[InlineData("Lava_diffuse", 35)]
 	[InlineData("Meteor(Clone)", 35)]
-	[InlineData("Fire(Clone)", 50)]
+	[InlineData("Fire(Clone)", 25)]
 	[InlineData("Fire", 25)]
 	[InlineData("Cannon", 25)]
 	[InlineData("Shuriken01", 100)]
