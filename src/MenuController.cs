@@ -42,31 +42,31 @@ public class MenuController : MonoBehaviour {
 			GUILayout.FlexibleSpace();
 
 			if(popupBuyScene==2){
-				GUILayout.Box((Texture)stage2.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage2.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==3){
-				GUILayout.Box((Texture)stage3.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage3.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==4){
-				GUILayout.Box((Texture)stage4.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage4.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==5){
-				GUILayout.Box((Texture)stage5.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage5.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==6){
-				GUILayout.Box((Texture)stage6.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage6.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==7){
-				GUILayout.Box((Texture)stage7.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage7.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==8){
-				GUILayout.Box((Texture)stage8.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage8.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==9){
-				GUILayout.Box((Texture)stage9.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage9.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==10){
-				GUILayout.Box((Texture)stage10.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage10.GetComponent<Image>().mainTexture);
 			}
 			GUILayout.Box("Unlock stage "+popupBuyScene + " for INR "+(60+((popupBuyScene-2)*20))+"?");
 
@@ -153,31 +153,31 @@ public class MenuController : MonoBehaviour {
 			GUILayout.FlexibleSpace();
 			
 			if(popupBuyScene==2){
-				GUILayout.Box((Texture)stage2.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage2.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==3){
-				GUILayout.Box((Texture)stage3.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage3.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==4){
-				GUILayout.Box((Texture)stage4.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage4.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==5){
-				GUILayout.Box((Texture)stage5.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage5.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==6){
-				GUILayout.Box((Texture)stage6.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage6.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==7){
-				GUILayout.Box((Texture)stage7.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage7.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==8){
-				GUILayout.Box((Texture)stage8.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage8.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==9){
-				GUILayout.Box((Texture)stage9.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage9.GetComponent<Image>().mainTexture);
 			}
 			if(popupBuyScene==10){
-				GUILayout.Box((Texture)stage10.GetComponent<Image>().mainTexture);
+				GUILayout.Box(stage10.GetComponent<Image>().mainTexture);
 			}
 			GUILayout.Box("Stage "+popupBuyScene+" is Unlocked!!");
 			
@@ -220,9 +220,7 @@ public class MenuController : MonoBehaviour {
 			continueStage = currentLevel();
 		}
 
-		string[] qualityDisp;
-		qualityDisp = QualitySettings.names;
-		foreach (string qName in qualityDisp) {
+		foreach (string qName in QualitySettings.names) {
 			print(qName);
 		}
 

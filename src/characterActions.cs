@@ -77,10 +77,9 @@ public class characterActions : MonoBehaviour {
 		powerBall.SetActive (true);
 	
 		
-		GameObject power;
 		// The clone copies the template while it is active, so powerBall is switched on just
 		// before and off just after; leaving it off first would spawn an inactive ball.
-		power = (GameObject)Instantiate(powerBall, powerBall.transform.position, Quaternion.identity);
+		GameObject power = Instantiate(powerBall, powerBall.transform.position, Quaternion.identity);
 		// AddRelativeForce applies transform.forward in the clone's local space, and the clone has
 		// identity rotation, so the push follows this object's forward as a world direction.
 		power.GetComponent<Rigidbody>().AddRelativeForce(transform.forward * 1200, ForceMode.Impulse);

@@ -80,8 +80,7 @@ public class collisionDetect : MonoBehaviour {
 		// The next block is an else-if, so a "Fire(Clone)" hit costs 25 once.
 		if (col.gameObject.name == "Fire(Clone)" && !hero.GetComponent<makeRun>().playerDead)
 		{
-			GameObject explosion;
-			explosion = (GameObject)Instantiate(geru3dJump.GetComponent<characterActions>().Explosion, transform.position, Quaternion.identity);
+			GameObject explosion = Instantiate(geru3dJump.GetComponent<characterActions>().Explosion, transform.position, Quaternion.identity);
 			explosion.SetActive(true);
 			Destroy(explosion, 2f);
 			geru3dJump.GetComponent<Animator>().Play("gothit");
@@ -113,8 +112,7 @@ public class collisionDetect : MonoBehaviour {
 			hero.GetComponent<makeRun>().audio.clip = hero.GetComponent<makeRun>().gotHurt;
 			hero.GetComponent<makeRun>().audio.Play();			
 			hero.GetComponent<makeRun>().heroHealth -= 101;
-			GameObject explosion;
-			explosion = (GameObject)Instantiate(geru3dJump.GetComponent<characterActions>().Explosion, transform.position, Quaternion.identity);
+			GameObject explosion = Instantiate(geru3dJump.GetComponent<characterActions>().Explosion, transform.position, Quaternion.identity);
 			explosion.SetActive(true);
 			Destroy(explosion, 2f);
 		}//elseif
@@ -361,7 +359,7 @@ public class collisionDetect : MonoBehaviour {
 
 		yield return new WaitForSeconds(delay);
 		
-		var obj = (GameObject)Instantiate(meteoreShower);
+		var obj = Instantiate(meteoreShower);
 		// The clone copies the template's pose and is then activated, so the template itself can
 		// stay disabled in the scene.
 		obj.transform.position = meteoreShower.transform.position;

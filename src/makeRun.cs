@@ -221,7 +221,7 @@ public class makeRun : MonoBehaviour
 
         // Music volume comes from the saved "music" preference; if it was never saved, GetFloat
         // returns 0 and the music is silent.
-        GameObject.Find("Main Camera").GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("music"); ;
+        GameObject.Find("Main Camera").GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("music");
         MainCameraBackPosition = GameObject.Find("MainCameraBackPosition");
         CameraJumpPointRight = GameObject.Find("CameraJumpPointRight");
         CameraPower = GameObject.Find("CameraPower");
