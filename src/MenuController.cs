@@ -494,12 +494,12 @@ public class MenuController : MonoBehaviour {
 		}
 	}
 
-	public void setMusic(GameObject f){
-		print("Setting Music to "+f.GetComponent<Slider>().value);
-		if(f.GetComponent<Slider>().value==0f){
+	public void setMusic(GameObject slider){
+		print("Setting Music to "+slider.GetComponent<Slider>().value);
+		if(slider.GetComponent<Slider>().value==0f){
 			PlayerPrefs.SetFloat("music",0.05f);
 		}else{
-			PlayerPrefs.SetFloat("music",f.GetComponent<Slider>().value);
+			PlayerPrefs.SetFloat("music",slider.GetComponent<Slider>().value);
 		}
 		GameObject.Find("Main Camera").GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("music");
 	}

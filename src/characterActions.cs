@@ -21,7 +21,7 @@ public class characterActions : MonoBehaviour {
 	public AudioSource soundEffects;
 	public bool  powerThrown;
 
-	private int counterX;
+	private int fastAttackCounter;
 	public bool fastAttack;
 	public bool attacking;
 	public GameObject punchRigid;
@@ -43,10 +43,10 @@ public class characterActions : MonoBehaviour {
 
 	void  Update (){
 		// Post-increment compares the old value, so fastAttack clears about 32 frames after
-		// throwPower resets counterX; the timing depends on frame rate, not seconds.
-		if (counterX++ > 30)
+		// throwPower resets fastAttackCounter; the timing depends on frame rate, not seconds.
+		if (fastAttackCounter++ > 30)
 		{
-			counterX = 0;
+			fastAttackCounter = 0;
 			fastAttack = false;
 		}
 
@@ -86,7 +86,7 @@ public class characterActions : MonoBehaviour {
 		// Each thrown ball is destroyed after 5 seconds whether or not it hit anything.
 		Destroy(power, 5);
 		powerBall.SetActive (false);
-		counterX = 0;
+		fastAttackCounter = 0;
 		fastAttack = true;
 	}//function throwPower
 

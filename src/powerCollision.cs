@@ -50,10 +50,10 @@ public class powerCollision : MonoBehaviour {
 
         if (col.gameObject.name == "hittable")
         {
-            GameObject checker = Instantiate(Explosion, transform.position, Quaternion.identity);
-            checker.transform.localScale = checker.transform.localScale * 2;
-            checker.SetActive(true);
-            Destroy(checker,2);
+            GameObject explosion = Instantiate(Explosion, transform.position, Quaternion.identity);
+            explosion.transform.localScale = explosion.transform.localScale * 2;
+            explosion.SetActive(true);
+            Destroy(explosion,2);
             print("Got Hit");
             Destroy(gameObject);
   
@@ -61,9 +61,9 @@ public class powerCollision : MonoBehaviour {
 
         if (col.gameObject.name == "wall" || col.gameObject.name=="Obstacle")
         {
-            GameObject checker = Instantiate(Explosion, transform.position, Quaternion.identity);
-            checker.SetActive(true);
-            Destroy(checker, 2);
+            GameObject explosion = Instantiate(Explosion, transform.position, Quaternion.identity);
+            explosion.SetActive(true);
+            Destroy(explosion, 2);
             print("Got Wall Hit");
             Destroy(gameObject);
             
@@ -71,10 +71,10 @@ public class powerCollision : MonoBehaviour {
 
         if (col.gameObject.name == "TargetMagic")
         {
-            GameObject checker = Instantiate(Explosion, transform.position, Quaternion.identity);
-            checker.transform.localScale = checker.transform.localScale * 2;
-            checker.SetActive(true);
-            Destroy(checker, 2);
+            GameObject explosion = Instantiate(Explosion, transform.position, Quaternion.identity);
+            explosion.transform.localScale = explosion.transform.localScale * 2;
+            explosion.SetActive(true);
+            Destroy(explosion, 2);
             print("Hit the magician");
             Destroy(gameObject);
 
@@ -82,10 +82,10 @@ public class powerCollision : MonoBehaviour {
 
         if(col.gameObject.name== "SawBlade")
         {
-            GameObject checker = Instantiate(Explosion, transform.position, Quaternion.identity);
-            checker.transform.localScale = checker.transform.localScale * 2;
-            checker.SetActive(true);
-            Destroy(checker, 2);
+            GameObject explosion = Instantiate(Explosion, transform.position, Quaternion.identity);
+            explosion.transform.localScale = explosion.transform.localScale * 2;
+            explosion.SetActive(true);
+            Destroy(explosion, 2);
             print("Hit the magician");
             // Only saw blades are destroyed along with the projectile; other hit objects stay.
             Destroy(col.gameObject);
